@@ -36,22 +36,10 @@ public class Tests {
 
 	[Fact]
 	public void CoverFadesOutPlaysTheSplashFadesInAndLoadsMenu() {
-		GameObject black = new GameObject("black");
-		SpriteRenderer cover = black.AddComponent<SpriteRenderer>();
-		cover.color = new Color(0, 0, 0, 1);
-		GameObject child = new GameObject("child");
-		child.transform.parent = black.transform;
-		SpriteRenderer childSprite = child.AddComponent<SpriteRenderer>();
-		GameObject sound1 = new GameObject("soundSplash1"), sound2 = new GameObject("soundSplash2");
-		sound1.SetActive(false);
-		sound2.SetActive(false);
-		sound1.AddComponent<AudioSource>().playOnAwake = true;
-		sound2.AddComponent<AudioSource>();
-		_coverManager manager = new GameObject("coverManager").AddComponent<_coverManager>();
-		manager.soundSplash1 = sound1;
-		manager.soundSplash2 = sound2;
-		manager.splash = new GameObject("splash").AddComponent<Animator>();
-		manager.black = black;
+		_coverManager manager = Example.CoverScene();
+		GameObject black = manager.black, sound1 = manager.soundSplash1, sound2 = manager.soundSplash2;
+		SpriteRenderer[] sprites = black.GetComponentsInChildren<SpriteRenderer>();
+		SpriteRenderer cover = sprites[0], childSprite = sprites[1];
 
 		RunTo(0.55f);
 		Assert.False(black.activeSelf);
