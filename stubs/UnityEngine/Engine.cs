@@ -59,6 +59,16 @@ namespace UnityEngine {
 			Resume(r);
 		}
 
+		/// <summary>Calls the action after that many seconds of engine time.</summary>
+		internal static void After(float seconds, Action action) {
+			Start(Waited(seconds, action));
+		}
+
+		static IEnumerator Waited(float seconds, Action action) {
+			yield return new WaitForSeconds(seconds);
+			action();
+		}
+
 		static void Resume(Routine r) {
 			if (!r.steps.MoveNext()) {
 				routines.Remove(r);
@@ -128,12 +138,7 @@ namespace UnityEngine {
 		}
 
 		public void Invoke(string methodName, float time) {
-			StartCoroutine(Invoked(methodName, time));
-		}
-
-		IEnumerator Invoked(string methodName, float time) {
-			yield return new WaitForSeconds(time);
-			Call(methodName);
+			Engine.After(time, () => Call(methodName));
 		}
 
 		public void StartCoroutine(IEnumerator routine) {

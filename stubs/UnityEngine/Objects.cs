@@ -148,12 +148,7 @@ namespace UnityEngine {
 		}
 
 		public void PlayDelayed(float delay) {
-			Engine.Start(Delayed(delay));
-		}
-
-		System.Collections.IEnumerator Delayed(float delay) {
-			yield return new WaitForSeconds(delay);
-			Play();
+			Engine.After(delay, Play);
 		}
 
 		void Play() {
