@@ -405,13 +405,13 @@ public class TargetManager : MonoBehaviour {
 					}
 				}
 			} 
-			else if (stop == true && speed >= 0 && kiri == true)
+			else if (stop == true && speed >= 0 && muterKiri == true)
 			{
 				speed -= 1f * Time.deltaTime;
 				transform.Rotate (0,0,speed);
 
 			}
-			else if (stop == true && speed >= 0 && kiri == false)
+			else if (stop == true && speed >= 0 && muterKiri == false)
 			{
 				speed -= 1f * Time.deltaTime;
 				transform.Rotate (0,0,-speed);
@@ -583,13 +583,13 @@ public class TargetManager : MonoBehaviour {
 				}
 
 			} 
-			else if (stop == true && speed >= 0 && muterKiri == true)
+			else if (stop == true && speed >= 0 && kiri == true)
 			{
 				speed -= 1f * Time.deltaTime;
 				transform.Rotate (0,0,speed);
 
 			}
-			else if (stop == true && speed >= 0 && muterKiri == false)
+			else if (stop == true && speed >= 0 && kiri == false)
 			{
 				speed -= 1f * Time.deltaTime;
 				transform.Rotate (0,0,-speed);

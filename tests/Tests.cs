@@ -152,6 +152,20 @@ public class Tests {
 		Assert.Equal(0, Turn(target));
 	}
 
+	/// <summary>putarKiri sets kiri apart from muterKiri.</summary>
+	[Theory]
+	[InlineData(10, 0)]
+	[InlineData(13, 0)]
+	public void StopTargetSpinsDownTheWayTheTargetTurned(int level, float stopAt) {
+		TargetManager target = Target(level);
+		TargetManager.instance.putarKiri();
+		RunTo(stopAt);
+		float turn = Turn(target);
+		TargetManager.instance.stopTarget();
+		RunTo(stopAt + 2);
+		Assert.True(Turn(target) * turn > 0);
+	}
+
 	[Fact]
 	public void PutarKiriReversesLevelFiveAndItsSpinDown() {
 		TargetManager target = Target(5);
