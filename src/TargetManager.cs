@@ -782,6 +782,7 @@ public class TargetManager : MonoBehaviour {
 	public void stopTarget()
 	{
 		stop = true;
+		CancelInvoke ();
 	}
 
 }

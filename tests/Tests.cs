@@ -152,10 +152,11 @@ public class Tests {
 		Assert.Equal(0, Turn(target));
 	}
 
-	/// <summary>putarKiri sets kiri apart from muterKiri.</summary>
+	/// <summary>putarKiri sets kiri apart from muterKiri; level 9's first reversal is due at 5 s.</summary>
 	[Theory]
 	[InlineData(10, 0)]
 	[InlineData(13, 0)]
+	[InlineData(9, 3.5f)]
 	public void StopTargetSpinsDownTheWayTheTargetTurned(int level, float stopAt) {
 		TargetManager target = Target(level);
 		TargetManager.instance.putarKiri();

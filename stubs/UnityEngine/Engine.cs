@@ -124,6 +124,8 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 		bool awoken;
+		/// <summary>Counts CancelInvoke calls; an Invoke timer calls its method only if none came after it.</summary>
+		int cancels;
 
 		internal override void Activate() {
 			if (!awoken) {
@@ -138,7 +140,12 @@ namespace UnityEngine {
 		}
 
 		public void Invoke(string methodName, float time) {
-			Engine.After(time, () => Call(methodName));
+			int cancelsThen = cancels;
+			Engine.After(time, () => { if (cancels == cancelsThen) Call(methodName); });
+		}
+
+		public void CancelInvoke() {
+			cancels++;
 		}
 
 		public void StartCoroutine(IEnumerator routine) {
